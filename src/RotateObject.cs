@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Spins the object around each enabled axis at RotateFactor degrees per second. With 90, one axis
+/// makes a quarter turn in a second.
+/// </summary>
+public class RotateObject : MonoBehaviour
+{
+    List<GameObject> listgo = new List<GameObject>();
+
+    [SerializeField]
+    float RotateFactor;
+    
+
+    public bool rotx;
+    public bool roty;
+    public bool rotz;
+
+    // Use this for initialization
+    void Start () 
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+        // The speed is scaled by deltaTime, so it doesn't depend on frame rate. Two or three
+        // enabled axes each add their own rate.
+        if (rotx) { transform.eulerAngles += new Vector3(1, 0, 0) * Time.deltaTime * RotateFactor; }
+        if (roty) { transform.eulerAngles += new Vector3(0, 1, 0) * Time.deltaTime * RotateFactor; }
+        if (rotz) { transform.eulerAngles += new Vector3(0, 0, 1) * Time.deltaTime * RotateFactor; }
+        
+
+    }
+}
