@@ -54,8 +54,7 @@ public class SendData : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns true, and destroys the item, when an earlier result forbids it. Only the first
-    /// non-null block is checked, because each branch returns early.
+    /// Returns true, and destroys the item, when an earlier result forbids it.
     /// </summary>
     bool BlockObject(GameObject other)
     {
@@ -100,10 +99,6 @@ public class SendData : MonoBehaviour
                     print("lala");
                     Destroy(other.gameObject);
                     return true;
-                }
-                else
-                {
-                    return false;
                 }
                 
             }

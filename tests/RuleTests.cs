@@ -59,6 +59,15 @@ public class CauldronRules
     }
 
     [Fact]
+    public void EveryResultKeepsBlockingOnceSeveralExist()
+    {
+        Play("ritual", "touch Caldero Oso", "touch Caldero Cruz", "wait 1.1", "touch Caldero Copa", "touch Caldero Sangre", "wait 1.1");
+        Run("touch Caldero Taza", "wait 0.1", "touch Caldero Pony", "wait 0.1");
+        Assert.False(O("Taza"));
+        Assert.False(O("Pony"));
+    }
+
+    [Fact]
     public void WrongPairComesBackAtOnce()
     {
         Play("ritual", "touch Caldero Oso", "touch Caldero Sangre", "wait 0.05");
