@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -40,15 +39,6 @@ public class JobTests
     public static GameObject O(string name) => Host.Get(name);
     public static Vector3 At(string name) => O(name).transform.position;
     public static bool Sound(int index) => O("Fuente").GetComponents<AudioSource>()[index].isPlaying;
-    public static bool Made(string name) => Engine.Objects.Any(o => o && o.name == name);
-
-    // The recipe path of OsoCruzAguja and CopaSangre, both left at the altar.
-    public static readonly string[] Results =
-    {
-        "touch Caldero Oso", "touch Caldero Cruz", "touch Caldero Aguja", "wait 1.1",
-        "touch Caldero OsoCruz", "touch Caldero AgujaQuemada", "wait 1.1",
-        "touch Caldero Copa", "touch Caldero Sangre", "wait 1.1",
-    };
 
     [Fact]
     public void J1_PairsById()
@@ -84,7 +74,7 @@ public class JobTests
     public void J4_RecipeBecomesItsResultAfterOneSecond()
     {
         Play("ritual", "touch Caldero Oso", "touch Caldero Cruz", "wait 0.9");
-        Assert.False(Made("OsoCruz"));
+        Assert.Throws<ArgumentException>(() => O("OsoCruz"));
         Assert.True(Sound(2));
         Run("wait 0.2");
         Assert.Equal(Altar, At("OsoCruz"));
@@ -111,7 +101,9 @@ public class JobTests
     [Fact]
     public void J7_OfferingsStartTheEnding()
     {
-        Play("ritual", Results);
+        // The recipes of OsoCruzAguja and CopaSangre, then three offerings of four for FinalBueno.
+        Play("ritual", "touch Caldero Oso", "touch Caldero Cruz", "touch Caldero Aguja", "wait 1.1",
+            "touch Caldero OsoCruz", "touch Caldero AgujaQuemada", "wait 1.1", "touch Caldero Copa", "touch Caldero Sangre", "wait 1.1");
         Run("touch Ritual OsoCruzAguja", "touch Ritual CopaSangre", "touch Ritual Crayon", "wait 0.1");
         Assert.True(O("pj").GetComponent<Camera>().enabled);
         Assert.False(O("CopaSangre"));
