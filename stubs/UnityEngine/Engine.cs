@@ -91,7 +91,7 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                Console.WriteLine($"{e.InnerException.GetType().Name} in {m.GetType().Name}.{method}: {e.InnerException.Message}");
+                Report(e.InnerException, $"{m.GetType().Name}.{method}");
                 return null;
             }
         }
@@ -106,8 +106,10 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                Console.WriteLine($"{e.GetType().Name} in {m.GetType().Name}: {e.Message}");
+                Report(e, m.GetType().Name);
             }
         }
+
+        static void Report(Exception e, string where) => Console.WriteLine($"{e.GetType().Name} in {where}: {e.Message}");
     }
 }
