@@ -174,9 +174,11 @@ public class SendData : MonoBehaviour
                 ObjectA = null;
                 ObjectB = null;
             }
-            // This runs even after a successful hand-off. By then both slots are null, so the
-            // restart does nothing unless new items arrived within 0.5 s.
-            Invoke("RestartObjectsNoPolys", .5f);
+            // Only a pair that no PolyMorphItems took waits for the restart, queued once.
+            if (ObjectA != null && !IsInvoking("RestartObjectsNoPolys"))
+            {
+                Invoke("RestartObjectsNoPolys", .5f);
+            }
 
 
         }

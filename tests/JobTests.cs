@@ -73,9 +73,11 @@ public class JobTests
     [Fact]
     public void J4_RecipeBecomesItsResultAfterOneSecond()
     {
-        Play("ritual", "touch Caldero Oso", "touch Caldero Cruz", "wait 0.9");
+        Play("ritual", "touch Caldero Oso", "touch Caldero Cruz", "wait 0.1", "touch Caldero Copa", "wait 0.8");
         Assert.Throws<ArgumentException>(() => O("OsoCruz"));
         Assert.True(Sound(2));
+        // The next ingredient waits in the cauldron for its partner.
+        Assert.False(O("Copa").activeSelf);
         Run("wait 0.2");
         Assert.Equal(Altar, At("OsoCruz"));
         Assert.False(O("Oso"));

@@ -86,6 +86,9 @@ public class CauldronRules
         Assert.Equal(Altar, At("Cruz"));
         Assert.Equal(Altar, At("Sangre"));
         Assert.NotEqual(Altar, At("Copa"));
+        // The restart is queued once: the next ingredient waits for its partner.
+        Run("touch Caldero Copa", "wait 0.6");
+        Assert.False(O("Copa").activeSelf);
     }
 }
 

@@ -94,6 +94,7 @@ namespace UnityEngine
         public static void print(object message) => Debug.Log(message);
         // Fires even while the object is inactive; dropped once it is destroyed.
         public void Invoke(string method, float time) => Engine.invokes.Add((this, method, Engine.time + time));
+        public bool IsInvoking(string method) => Engine.invokes.Any(i => i.behaviour == this && i.method == method);
         public void StartCoroutine(string method) => Engine.Step(this, (System.Collections.IEnumerator)Engine.Call(this, method));
     }
 
