@@ -260,6 +260,9 @@ public class Choices : MonoBehaviour
                  Crear(lObj[idx]);
                 }  
             }
+            else{
+                Crear(lObj[idx]);
+            }
         }
         else if(idx == 6){
             if(idy == 7){
@@ -276,6 +279,9 @@ public class Choices : MonoBehaviour
                 if(!flags[15]){
                  Crear(lObj[idx]);
                 }  
+            }
+            else{
+                Crear(lObj[idx]);
             }
         }
         else if(idx == 7){
