@@ -54,7 +54,7 @@ public static class Host
             choices.Hand.SetActive(false);
             Make("puerta", 0, 0, 10);
             // The results 11 to 16 wait active off-stage, so that ID.Start registers them.
-            foreach (var id in new[] { 0, 1, 2, 3, 4, 5, 6, 7, 9, 11, 12, 13, 14, 15, 16, 20 })
+            foreach (var id in new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 11, 12, 13, 14, 15, 16, 20 })
                 Item(id.ToString(), id, id > 10 && id < 20 ? -10 : 0).AddComponent<ID>().id = id;
         }
         else

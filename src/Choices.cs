@@ -290,7 +290,7 @@ public class Choices : MonoBehaviour
             }
             Crear(lObj[idx]);
         }
-        else if(idx >= 9 && idx < 20){
+        else if(idx >= 8 && idx < 20){
             Crear(lObj[idx]);
             if(idy < 20){
                 Crear(lObj[idy]);

@@ -48,6 +48,11 @@ public class JobTests
         Assert.True(Sound(2));
         Assert.False(O("0").activeSelf);
         Assert.False(O("2").activeSelf);
+        // With a consumed item, and from a pair of 8 and 9, the lower item comes back.
+        Run("touch Caldero 5", "touch Caldero 20", "touch Caldero 8", "touch Caldero 9", "wait 0.1");
+        Assert.Equal(Altar, At("5"));
+        Assert.Equal(Altar, At("8"));
+        Assert.Equal(Altar, At("9"));
     }
 
     [Fact]
