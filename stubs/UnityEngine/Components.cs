@@ -83,10 +83,28 @@ namespace UnityEngine
         public override string ToString() => FormattableString.Invariant($"({x:0.##}, {y:0.##}, {z:0.##})");
     }
 
-    // Only carried from one transform to another, so it keeps the Euler angles.
+    // A rotation. Its Euler angles turn about z, then x, then y, and read back as the engine's do,
+    // with x between -90 and 90.
     public struct Quaternion
     {
-        internal Vector3 euler;
+        float x, y, z, w;
+        Quaternion(float x, float y, float z, float w) => (this.x, this.y, this.z, this.w) = (x, y, z, w);
+
+        internal static Quaternion Euler(Vector3 e) => Product(Product(Axis(0, 1, 0, e.y), Axis(1, 0, 0, e.x)), Axis(0, 0, 1, e.z));
+        static Quaternion Axis(float x, float y, float z, float degrees)
+        {
+            float half = degrees * MathF.PI / 360, sin = MathF.Sin(half);
+            return new(x * sin, y * sin, z * sin, MathF.Cos(half));
+        }
+        internal static Quaternion Product(Quaternion a, Quaternion b) => new(
+            a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+            a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
+            a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
+            a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+        internal Vector3 euler => new Vector3(
+            MathF.Asin(Math.Clamp(2 * (w * x - y * z), -1, 1)),
+            MathF.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y)),
+            MathF.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z))) * (180 / MathF.PI);
     }
 
     public enum KeyCode { Q, E, Mouse0, Mouse1 }

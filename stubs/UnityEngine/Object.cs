@@ -102,7 +102,7 @@ namespace UnityEngine
     {
         Transform parentTransform;
         readonly List<Transform> children = new();
-        Vector3 euler;
+        Quaternion turn = Quaternion.Euler(Vector3.zero);
         public Vector3 localPosition;
 
         public Vector3 position
@@ -127,10 +127,16 @@ namespace UnityEngine
         public Transform GetChild(int index) => children[index];
         public Vector3 eulerAngles
         {
-            get => euler;
-            set => euler = new Vector3(Wrap(value.x), Wrap(value.y), Wrap(value.z));
+            get
+            {
+                var e = turn.euler;
+                return new Vector3(Wrap(e.x), Wrap(e.y), Wrap(e.z));
+            }
+            set => turn = Quaternion.Euler(value);
         }
-        public Quaternion rotation { get => new Quaternion { euler = euler }; set => euler = value.euler; }
+        public Quaternion rotation { get => turn; set => turn = value; }
+        // Turns about the object's own axes.
+        public void Rotate(Vector3 eulers) => turn = Quaternion.Product(turn, Quaternion.Euler(eulers));
         static float Wrap(float angle) => (angle % 360 + 360) % 360;
     }
 }
