@@ -28,7 +28,8 @@ public class RotateObject : MonoBehaviour
 	{
         // The speed is scaled by deltaTime, so it doesn't depend on frame rate. Two or three
         // enabled axes each add their own rate.
-        if (rotx) { transform.eulerAngles += new Vector3(1, 0, 0) * Time.deltaTime * RotateFactor; }
+        // x turns by Rotate: its Euler angle reads back between -90 and 90, so adding to it sticks at 90.
+        if (rotx) { transform.Rotate(new Vector3(1, 0, 0) * Time.deltaTime * RotateFactor); }
         if (roty) { transform.eulerAngles += new Vector3(0, 1, 0) * Time.deltaTime * RotateFactor; }
         if (rotz) { transform.eulerAngles += new Vector3(0, 0, 1) * Time.deltaTime * RotateFactor; }
         

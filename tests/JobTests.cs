@@ -224,5 +224,9 @@ public class JobTests
         var before = O("Molino").transform.eulerAngles.y;
         Run("wait 1");
         Assert.Equal(90, O("Molino").transform.eulerAngles.y - before, 1);
+        // x spins past 90: 135 degrees read back as x 45, upside down (z 180).
+        Run("set Molino RotateObject roty false", "set Molino RotateObject rotx true", "wait 1.5");
+        Assert.Equal(45, O("Molino").transform.eulerAngles.x, 1);
+        Assert.Equal(180, O("Molino").transform.eulerAngles.z, 1);
     }
 }
