@@ -68,11 +68,6 @@ public class SendData : MonoBehaviour
                     Destroy(other.gameObject);
                     return true;
                 }
-                else
-                {
-                    // Returning false here skips the BlockContra and BlockContrb checks entirely.
-                    return false;
-                }
                
             }
             else if (BlockingObject.name == "TazaSangre")
@@ -81,10 +76,6 @@ public class SendData : MonoBehaviour
                 {
                     Destroy(other.gameObject);
                     return true;
-                }
-                else
-                {
-                    return false;
                 }
                
             }
