@@ -91,8 +91,8 @@ public class HandController : MonoBehaviour
             if (!objecthl)
             {
                 // Truue can be true while ObjectAux holds the last object seen, so a click picks
-                // up that object even after another one entered later.
-                if (Truue)
+                // up that object even after another one entered later, unless it was destroyed.
+                if (Truue && ObjectAux)
                 {
                     PickUpleftObject(ObjectAux);                                        
                 }
@@ -108,7 +108,7 @@ public class HandController : MonoBehaviour
         {
             if (!objecthr)
             {
-                if (Truue)
+                if (Truue && ObjectAux)
                 {
                     print("click derecho");
                     print(ObjectAux.name);
