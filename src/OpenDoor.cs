@@ -7,8 +7,7 @@ public class OpenDoor : MonoBehaviour
 {
     bool DentroRopero;
     /// <summary>
-    /// abierto is a single flag for this component, not per wardrobe, so moving between wardrobes
-    /// keeps the last state.
+    /// abierto is read from the wardrobe's animator at each press, so each wardrobe keeps its own state.
     /// </summary>
     bool abierto;
     /// <summary>
@@ -45,6 +44,7 @@ public class OpenDoor : MonoBehaviour
        
     if (Input.GetKeyDown(KeyCode.E))
         {
+           if (DentroRopero) abierto = roperoaux.GetComponent<Animator>().GetBool("Abrir");
            if( DentroRopero && !abierto)
             {
             // Each bool is cleared before the opposite one is set, so the animator never sees both

@@ -18,6 +18,7 @@ namespace UnityEngine
     {
         public readonly Dictionary<string, bool> bools = new();
         public void SetBool(string name, bool value) => bools[name] = value;
+        public bool GetBool(string name) => bools.TryGetValue(name, out var value) && value;
     }
 
     // A blank clip of `length` seconds, or looping music.
