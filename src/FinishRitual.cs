@@ -74,6 +74,11 @@ public class FinishRitual : MonoBehaviour
     {
         // The test is for exactly 4, so a counter that jumps past 4 never fires. Only the winning
         // counter is reset.
+        // Once an ending has started, no other starts.
+        if (pj.GetComponent<AnimationHell>().FIN)
+        {
+            return;
+        }
         if (FinalBueno == 4)
         {
             OnSatanEnd();

@@ -95,11 +95,11 @@ public class CauldronRules
 public class PlayerRules
 {
     [Fact]
-    public void FirstEndingInOrderStartsFirstWhenTwoReachFour()
+    public void OnlyTheFirstEndingInOrderStartsWhenTwoReachFour()
     {
         var heard = Play("ritual", "set Ritual FinishRitual FinalBueno 3", "set Ritual FinishRitual ViejaPeluda 3", "touch Ritual Ketchup", "wait 0.1");
-        int satan = heard.IndexOf("FinalSatan"), vieja = heard.IndexOf("FinalVieja");
-        Assert.True(satan >= 0 && (vieja < 0 || satan < vieja));
+        Assert.Contains("FinalSatan", heard);
+        Assert.DoesNotContain("FinalVieja", heard);
     }
 
     [Fact]
