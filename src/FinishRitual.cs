@@ -72,13 +72,13 @@ public class FinishRitual : MonoBehaviour
     }
     void CheckFinish()
     {
-        // The test is for exactly 4, so a counter that jumps past 4 never fires. Only the winning
-        // counter is reset.
         // Once an ending has started, no other starts.
         if (pj.GetComponent<AnimationHell>().FIN)
         {
             return;
         }
+        // The test is for exactly 4, so a counter that jumps past 4 never fires. Only the winning
+        // counter is reset.
         if (FinalBueno == 4)
         {
             OnSatanEnd();
