@@ -1,13 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Lets either hand hold one object at a time. Truue and ObjectAux remember the last layer-8 object
+/// Lets either hand hold one object at a time. objectInReach and ObjectAux remember the last layer-8 object
 /// that entered this trigger, and objecthl/objecthr track whether each hand is holding something.
 /// </summary>
 public class HandController : MonoBehaviour
 {
     object pickLock = new object();
-    bool Truue;
+    bool objectInReach;
     bool objecthl;
     bool objecthr;
     GameObject ObjectAux;
@@ -15,7 +15,7 @@ public class HandController : MonoBehaviour
     [SerializeField] Transform rightHand;
     [SerializeField] Transform leftHand;
 
-    void PickUpleftObject(GameObject other)
+    void PickUpLeftObject(GameObject other)
     {
         // A hand that already has a child refuses a second object, so each hand holds at most one.
         if (leftHand.transform.childCount < 1)
@@ -29,9 +29,9 @@ public class HandController : MonoBehaviour
             other.GetComponent<Rigidbody>().isKinematic = true;
             other.GetComponent<Collider>().enabled = false;
             other.gameObject.layer = 9;
-            // Clearing Truue means the same ObjectAux can't be grabbed by the other hand until a
+            // Clearing objectInReach means the same ObjectAux can't be grabbed by the other hand until a
             // new trigger enter sets it again.
-            Truue = false;
+            objectInReach = false;
         }
 
 
@@ -46,7 +46,7 @@ public class HandController : MonoBehaviour
             other.GetComponent<Rigidbody>().isKinematic = true;
             other.GetComponent<Collider>().enabled = false;
             other.gameObject.layer = 9;
-            Truue = false;
+            objectInReach = false;
         }
 
 
@@ -90,11 +90,11 @@ public class HandController : MonoBehaviour
         {
             if (!objecthl)
             {
-                // Truue can be true while ObjectAux holds the last object seen, so a click picks
+                // objectInReach can be true while ObjectAux holds the last object seen, so a click picks
                 // up that object even after another one entered later, unless it was destroyed.
-                if (Truue && ObjectAux)
+                if (objectInReach && ObjectAux)
                 {
-                    PickUpleftObject(ObjectAux);                                        
+                    PickUpLeftObject(ObjectAux);                                        
                 }
             }
             else if (objecthl)
@@ -108,7 +108,7 @@ public class HandController : MonoBehaviour
         {
             if (!objecthr)
             {
-                if (Truue && ObjectAux)
+                if (objectInReach && ObjectAux)
                 {
                     print("click derecho");
                     print(ObjectAux.name);
@@ -130,7 +130,7 @@ public class HandController : MonoBehaviour
         // Only layer-8 objects are candidates. Held objects are on layer 9 and are ignored here.
         if (other.gameObject.layer == 8)
         {
-            Truue = true;
+            objectInReach = true;
             ObjectAux = other.gameObject;
         }
     }
@@ -140,7 +140,7 @@ public class HandController : MonoBehaviour
         {
             // Exit clears the flag but keeps ObjectAux, so the reference can go stale until the
             // next enter.
-            Truue = false;
+            objectInReach = false;
 
         }
     }
