@@ -32,7 +32,7 @@ public class LonelyObjects : MonoBehaviour
         
         if (other.name == "Curita")
         {
-            GameObject mano = (GameObject)Instantiate(Mano, Altar.transform.position, Altar.transform.rotation);
+            Instantiate(Mano, Altar.transform.position, Altar.transform.rotation);
         }
 
 

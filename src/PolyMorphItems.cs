@@ -63,7 +63,7 @@ public class PolyMorphItems : MonoBehaviour
         {
             CheckBlockings(aux);
         }
-        GameObject go = (GameObject)Instantiate(Result, Altar.position, Result.transform.rotation);
+        GameObject go = Instantiate(Result, Altar.position, Result.transform.rotation);
 
         // The instance is renamed to the prefab's name because the blocking and ending scripts
         // compare names.
