@@ -39,7 +39,7 @@ public class Choices : MonoBehaviour
         if(!gobj.activeSelf){
            gobj.SetActive(true);
         }
-        gobj.transform.position = Altar.transform.position;
+        gobj.transform.position = Altar.position;
         Debug.Log("Creado " + gobj.name);
     }
     void Destruir(GameObject gobj){

@@ -18,17 +18,17 @@ public class HandController : MonoBehaviour
     void PickUpLeftObject(GameObject other)
     {
         // A hand that already has a child refuses a second object, so each hand holds at most one.
-        if (leftHand.transform.childCount < 1)
+        if (leftHand.childCount < 1)
         {
             objecthl = true;
-            other.transform.parent = leftHand.transform;
+            other.transform.parent = leftHand;
             other.transform.localPosition = Vector3.zero;
             // The held object becomes kinematic with its collider off so it follows the hand and
             // stops hitting the world. It moves to layer 9, so it no longer counts as a pickable
             // layer-8 object.
             other.GetComponent<Rigidbody>().isKinematic = true;
             other.GetComponent<Collider>().enabled = false;
-            other.gameObject.layer = 9;
+            other.layer = 9;
             // Clearing objectInReach means the same ObjectAux can't be grabbed by the other hand until a
             // new trigger enter sets it again.
             objectInReach = false;
@@ -38,14 +38,14 @@ public class HandController : MonoBehaviour
     }
     void PickUpRightObject(GameObject other)
     {
-        if (rightHand.transform.childCount < 1)
+        if (rightHand.childCount < 1)
         {
             objecthr = true;
-            other.transform.parent = rightHand.transform;
+            other.transform.parent = rightHand;
             other.transform.localPosition = Vector3.zero;
             other.GetComponent<Rigidbody>().isKinematic = true;
             other.GetComponent<Collider>().enabled = false;
-            other.gameObject.layer = 9;
+            other.layer = 9;
             objectInReach = false;
         }
 
@@ -54,7 +54,7 @@ public class HandController : MonoBehaviour
 
     void DropLeftObject()
     {
-        if (leftHand.transform.childCount > 0)
+        if (leftHand.childCount > 0)
         {
             objecthl = false;
             GameObject go;
@@ -65,13 +65,13 @@ public class HandController : MonoBehaviour
             go.GetComponent<Collider>().enabled = true;
             // Going back to layer 8 makes the dropped object pickable again through
             // OnTriggerEnter.
-            go.gameObject.layer = 8;
+            go.layer = 8;
         }
 
     }
     void DropRightObject()
     {
-        if (rightHand.transform.childCount > 0)
+        if (rightHand.childCount > 0)
         {
             objecthr = false;
             GameObject go;
@@ -79,7 +79,7 @@ public class HandController : MonoBehaviour
             go.transform.parent = null;
             go.GetComponent<Rigidbody>().isKinematic = false;
             go.GetComponent<Collider>().enabled = true;
-            go.gameObject.layer = 8;
+            go.layer = 8;
         }
     }
 

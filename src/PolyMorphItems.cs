@@ -45,8 +45,8 @@ public class PolyMorphItems : MonoBehaviour
         {
            
             // The failed pair reappears at the altar. Both were hidden when SendData took them.
-            gameObject.transform.position = Altar.transform.position;
-            ObjectB.transform.position = Altar.transform.position;
+            gameObject.transform.position = Altar.position;
+            ObjectB.transform.position = Altar.position;
             gameObject.SetActive(true);
             ObjectB.SetActive(true);
         }

@@ -65,7 +65,7 @@ public class SendData : MonoBehaviour
             {
                 if (other.name == "Taza" || other.name == "Oso")
                 {
-                    Destroy(other.gameObject);
+                    Destroy(other);
                     return true;
                 }
                
@@ -74,7 +74,7 @@ public class SendData : MonoBehaviour
             {
                 if (other.name == "Copa" || other.name == "Pony")
                 {
-                    Destroy(other.gameObject);
+                    Destroy(other);
                     return true;
                 }
                
@@ -88,7 +88,7 @@ public class SendData : MonoBehaviour
                 if (other.name == "Pony")
                 {
                     print("lala");
-                    Destroy(other.gameObject);
+                    Destroy(other);
                     return true;
                 }
                 
@@ -101,7 +101,7 @@ public class SendData : MonoBehaviour
             {
                 if (other.name == "Taza")
                 {
-                    Destroy(other.gameObject);
+                    Destroy(other);
                     return true;
                 }
                 else
@@ -126,12 +126,12 @@ public class SendData : MonoBehaviour
     {
         if (ObjectA != null)
         {
-            ObjectA.transform.position = Altar.transform.position;
+            ObjectA.transform.position = Altar.position;
             ObjectA.SetActive(true);
         }
         if (ObjectB != null)
         {
-            ObjectB.transform.position = Altar.transform.position;
+            ObjectB.transform.position = Altar.position;
             ObjectB.SetActive(true);
 
         }
