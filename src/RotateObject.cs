@@ -29,9 +29,9 @@ public class RotateObject : MonoBehaviour
         // The speed is scaled by deltaTime, so it doesn't depend on frame rate. Two or three
         // enabled axes each add their own rate.
         // x turns by Rotate: its Euler angle reads back between -90 and 90, so adding to it sticks at 90.
-        if (rotx) { transform.Rotate(new Vector3(1, 0, 0) * Time.deltaTime * RotateFactor); }
-        if (roty) { transform.eulerAngles += new Vector3(0, 1, 0) * Time.deltaTime * RotateFactor; }
-        if (rotz) { transform.eulerAngles += new Vector3(0, 0, 1) * Time.deltaTime * RotateFactor; }
+        if (rotx) { transform.Rotate(Vector3.right * Time.deltaTime * RotateFactor); }
+        if (roty) { transform.eulerAngles += Vector3.up * Time.deltaTime * RotateFactor; }
+        if (rotz) { transform.eulerAngles += Vector3.forward * Time.deltaTime * RotateFactor; }
         
 
     }
