@@ -6,7 +6,7 @@ using Xunit;
 // The stand-in engine has one scene, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/JOBS.md, each through the scene that the start loads and its commands.
+// One test a job of the game, each through the scene that the start loads and its commands.
 public class JobTests
 {
     public static readonly Vector3 Altar = new(0, 1, 5);
@@ -41,7 +41,7 @@ public class JobTests
     public static bool Sound(int index) => O("Fuente").GetComponents<AudioSource>()[index].isPlaying;
 
     [Fact]
-    public void J1_PairsById()
+    public void PairsById()
     {
         Play("puerta", "touch Caldero 0", "touch Caldero 2", "wait 0.1");
         Assert.Equal(Altar, At("11"));
@@ -56,7 +56,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_BloodShowsTheHandAndBringsFifteen()
+    public void BloodShowsTheHandAndBringsFifteen()
     {
         Play("puerta", "touch Caldero 7", "touch Caldero 5", "wait 1");
         Assert.True(O("Hand").activeSelf);
@@ -67,7 +67,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_DoorGoesOnceBothResultsExist()
+    public void DoorGoesOnceBothResultsExist()
     {
         Play("puerta", "touch Caldero 0", "touch Caldero 2", "wait 0.1");
         Assert.True(O("puerta"));
@@ -76,7 +76,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_RecipeBecomesItsResultAfterOneSecond()
+    public void RecipeBecomesItsResultAfterOneSecond()
     {
         Play("ritual", "touch Caldero Oso", "touch Caldero Cruz", "wait 0.1", "touch Caldero Copa", "wait 0.8");
         Assert.Throws<ArgumentException>(() => O("OsoCruz"));
@@ -90,14 +90,14 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_OsoCruzForbidsPony()
+    public void OsoCruzForbidsPony()
     {
         Play("ritual", "touch Caldero Oso", "touch Caldero Cruz", "wait 1.1", "touch Caldero Pony", "wait 0.1");
         Assert.False(O("Pony"));
     }
 
     [Fact]
-    public void J6_LonelyObjects()
+    public void AgujaBurnsAndCuritaBringsAMano()
     {
         Play("ritual", "touch Caldero Aguja", "touch Caldero Curita", "wait 0.1");
         Assert.False(O("Aguja"));
@@ -106,7 +106,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_OfferingsStartTheEnding()
+    public void OfferingsStartTheEnding()
     {
         // The recipes of OsoCruzAguja and CopaSangre, then three offerings of four for FinalBueno.
         Play("ritual", "touch Caldero Oso", "touch Caldero Cruz", "touch Caldero Aguja", "wait 1.1",
@@ -121,7 +121,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_HellShot()
+    public void HellShot()
     {
         var heard = Play("ritual", "set Ritual FinishRitual FinalBueno 4", "wait 14");
         Assert.Contains("Fuente 4 plays", heard);
@@ -132,7 +132,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_RickyShot()
+    public void RickyShot()
     {
         var heard = Play("ritual", "set Ritual FinishRitual finishRichard 4", "wait 1.9");
         Assert.False(O("Ricky").activeSelf);
@@ -142,7 +142,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_WitchShot()
+    public void WitchShot()
     {
         var heard = Play("ritual", "set Ritual FinishRitual ViejaPeluda 4", "wait 13.5");
         Assert.Contains("Fuente 0 plays", heard);
@@ -154,7 +154,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_PonyShotFromTheInspector()
+    public void PonyShotFromTheInspector()
     {
         var heard = Play("ritual", "set pj AnimationHell auxiliar true", "wait 10");
         Assert.True(O("PonyFinal").activeSelf);
@@ -167,7 +167,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_CuePausesTheMusicUntilItEnds()
+    public void CuePausesTheMusicUntilItEnds()
     {
         Play("ritual", "touch Caldero Oso", "touch Caldero Cruz", "wait 1");
         Assert.False(Sound(6));
@@ -181,7 +181,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_HandsTakeAndDrop()
+    public void HandsTakeAndDrop()
     {
         Play("ritual", "touch pj Oso", "wait 0.1", "key Mouse0", "wait 0.1");
         var oso = O("Oso");
@@ -197,7 +197,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_WardrobeOpensAndCloses()
+    public void WardrobeOpensAndCloses()
     {
         Play("puerta", "touch pj Ropero", "key E", "wait 0.1");
         var bools = O("Ropero").GetComponent<Animator>().bools;
@@ -209,7 +209,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_LetterHidesAndShows()
+    public void LetterHidesAndShows()
     {
         Play("puerta", "key Q", "wait 0.1");
         Assert.False(O("Carta").activeSelf);
@@ -218,7 +218,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_SpinsRotateFactorDegreesASecond()
+    public void SpinsRotateFactorDegreesASecond()
     {
         Play("puerta");
         var before = O("Molino").transform.eulerAngles.y;
